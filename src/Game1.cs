@@ -96,6 +96,8 @@ namespace ProjectEarth
         /// actually applied.
         /// </summary>
         public static int gameWidth = 1280, gameHeight = 720;
+        // The play field: the screen less the 256 px HUD panel on the right.
+        public const int SCREEN_WIDTH = 1024, SCREEN_HEIGHT = 720;
         public static int gamepadSpeed = 5;
         public static int secondWeaponType = 0;
         public static bool rocketWayLeft = true;
