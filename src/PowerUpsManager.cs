@@ -93,10 +93,10 @@ namespace ProjectEarth
               if (Game1.bulletType > 3) Game1.bulletType = 3;
               break;
             case 2:
-              // This type switches between second weapons 1 and 2 and adds 10 ammo, kept at 99 or
-              // below.
+              // This type arms second weapon 1, or switches between 1 and 2 once one is armed, and
+              // adds 10 ammo, kept at 99 or below.
               if (Game1.secondWeaponType == 1) Game1.secondWeaponType = 2;
-              else if (Game1.secondWeaponType == 2) Game1.secondWeaponType = 1;
+              else Game1.secondWeaponType = 1;
               Game1.secondWeaponCol += 10;
               if (Game1.secondWeaponCol > 99) Game1.secondWeaponCol = 99;
               break;
