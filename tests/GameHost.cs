@@ -1,0 +1,125 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
+using ProjectEarth;
+using ProjectEarth.Core;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace ProjectEarth.Tests
+{
+    /// <summary>
+    /// Runs each test on one thread of its own that owns the GL context, as MonoGame asks, with a
+    /// new game whose first frame has run Initialize and LoadContent.
+    /// </summary>
+    public static class GameHost
+    {
+        private static readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
+        private static readonly List<TestGame> games = new List<TestGame>();
+
+        static GameHost()
+        {
+            new Thread(() => { foreach (Action action in work.GetConsumingEnumerable()) action(); }) { IsBackground = true }.Start();
+        }
+
+        private static bool MouseReadsWhereItWarps()
+        {
+            Microsoft.Xna.Framework.Input.Mouse.SetPosition(Game1.gameWidth / 2, Game1.gameHeight / 2);
+            return Microsoft.Xna.Framework.Input.Mouse.GetState().X == Game1.gameWidth / 2;
+        }
+
+        public static void Play(Action<TestGame> test)
+        {
+            ExceptionDispatchInfo failure = null;
+            var done = new ManualResetEventSlim();
+            work.Add(() =>
+            {
+                try
+                {
+                    Game1.survival = true;
+                    // Disposing a game closes OpenAL for the whole process, so each game is kept.
+                    var game = new TestGame();
+                    games.Add(game);
+                    game.RunOneFrame();
+                    // With no window manager the full screen window stays where SDL placed it, while
+                    // the game reads the mouse as if it were at 0, 0: put it there, as a desktop does.
+                    for (int i = 0; i < 100 && !MouseReadsWhereItWarps(); i++)
+                    {
+                        Process.Start("xdotool", $"search --pid {Environment.ProcessId} . windowmove %@ 0 0 windowsize %@ 1280 720").WaitForExit();
+                        Thread.Sleep(20);
+                    }
+                    test(game);
+                }
+                catch (Exception e) { failure = ExceptionDispatchInfo.Capture(e); }
+                finally { done.Set(); }
+            });
+            done.Wait();
+            failure?.Throw();
+        }
+    }
+
+    /// <summary>Game1 with its scenes and frame steps in reach of the tests.</summary>
+    public class TestGame : Game1
+    {
+        private static readonly MethodInfo setKeys = typeof(Keyboard).GetMethod("SetKeys", BindingFlags.NonPublic | BindingFlags.Static);
+        private TimeSpan total;
+        public bool QuitAsked;
+
+        public TestGame()
+        {
+            Exiting += (sender, args) => { QuitAsked = true; args.Cancel = true; };
+        }
+
+        public StartScene Start => startScene;
+        public AboutScene About => aboutScene;
+        public GameScene Active => activeScene;
+        public ActionScene Action => actionScene;
+        public Player Player => ActionScene.player1;
+
+        /// <summary>Runs Game1.Update the given number of times, each a step of ms milliseconds.</summary>
+        public void Step(double ms = 1000.0 / 60, int times = 1)
+        {
+            for (int i = 0; i < times; i++)
+            {
+                total += TimeSpan.FromMilliseconds(ms);
+                Update(new GameTime(total, TimeSpan.FromMilliseconds(ms)));
+            }
+        }
+
+        public void DrawFrame() => Draw(new GameTime(total, TimeSpan.FromMilliseconds(16)));
+
+        public void Hold(params Keys[] keys) => setKeys.Invoke(null, new object[] { new List<Keys>(keys) });
+
+        /// <summary>Presses and releases a key, one frame each, as the game counts a press on release.</summary>
+        public void Press(Keys key)
+        {
+            Hold(key);
+            Step();
+            Hold();
+            Step();
+        }
+
+        /// <summary>Holds or lets go a mouse button on the X server, where the game reads it.</summary>
+        public static void Mouse(int button, bool down)
+        {
+            Process.Start("xdotool", (down ? "mousedown " : "mouseup ") + button).WaitForExit();
+        }
+
+        /// <summary>Chooses New game from the menu and lets the level title run out.</summary>
+        public void NewGame()
+        {
+            Press(Keys.Enter);
+            Step(4100);
+        }
+
+        public static T Field<T>(object owner, string name) =>
+            (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+    }
+}
