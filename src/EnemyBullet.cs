@@ -254,16 +254,13 @@ namespace ProjectEarth
             }
             else
             {
-                if (vectorX != 0)
+                if (vectorY != 0)
                 {
-                    if (vectorY != 0)
-                    {
-                        // X is recomputed from Y; y2 differs from y1 because vectorY is not 0 in
-                        // this branch.
-                        position.X = (int)x1 + (int)(((position.Y - y1) / (y2 - y1)) * (x2 - x1));
-                        if (vectorY2 == 1) position.Y += ySpeed;
-                        else if (vectorY2 == -1) position.Y -= ySpeed;
-                    }
+                    // X is recomputed from Y; y2 differs from y1 because vectorY is not 0 in this
+                    // branch. A shot straight up or down has x2 equal to x1 and keeps its X.
+                    position.X = (int)x1 + (int)(((position.Y - y1) / (y2 - y1)) * (x2 - x1));
+                    if (vectorY2 == 1) position.Y += ySpeed;
+                    else if (vectorY2 == -1) position.Y -= ySpeed;
                 }
             }
             // This X step runs after the Y update in both modes, so in the long-track mode Y is
