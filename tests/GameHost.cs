@@ -119,6 +119,38 @@ namespace ProjectEarth.Tests
             Step(4100);
         }
 
+        /// <summary>Adds an enemy of a kind and runs one frame, which gives it its frame and hit box.</summary>
+        public Enemy Spawn(int kind, int x, int y)
+        {
+            ActionScene.enemys.AddNewEnemy(x, y, kind);
+            Enemy enemy = EnemysManager.enemys[EnemysManager.enemys.Count - 1];
+            Step();
+            return enemy;
+        }
+
+        /// <summary>Puts a player bullet on each enemy and runs the frame that checks the hits.</summary>
+        public void Shoot(params Enemy[] enemies)
+        {
+            foreach (Enemy enemy in enemies)
+                ActionScene.bullets.AddNewBullet((int)enemy.Position.X, (int)enemy.Position.Y, -8, 1);
+            Step();
+        }
+
+        /// <summary>Puts an enemy shot of a type on the ship and runs the frame that checks the hit.</summary>
+        public void ShootAtShip(int type)
+        {
+            Vector2 at = Player.Position + new Vector2(20, 40);
+            ActionScene.enemyBullets.AddNewBullet((int)at.X, (int)at.Y, type, new Vector2(2, 4), at + new Vector2(0, 300));
+            Step();
+        }
+
+        /// <summary>Drops a power-up of a type on the ship and runs the frame that picks it up.</summary>
+        public void PickUp(int type)
+        {
+            Field<PowerUpsManager>(Action, "powerUps").AddNewPowerUp(Player.Position, type);
+            Step();
+        }
+
         public static T Field<T>(object owner, string name) =>
             (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
     }
