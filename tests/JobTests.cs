@@ -319,7 +319,7 @@ namespace ProjectEarth.Tests
                     cue.Stop(AudioStopOptions.Immediate);
                     audio.PlayCue(name);
                 }
-                Assert.True(audio.GetRandomActionCue().Name.StartsWith("actiontrack"));
+                Assert.StartsWith("actiontrack", audio.GetRandomActionCue().Name);
             });
         }
 
