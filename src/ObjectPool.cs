@@ -1001,7 +1001,7 @@ namespace ProjectEarth
                 elapsedFireFrameTime -= TimeSpan.FromMilliseconds(fireFrameDelay);
                 activeFireFrame++;
 
-                if (activeFireFrame == frames.Count)
+                if (activeFireFrame == fireFrames.Count)
                 {
                     //Wrap around to the first frame
                     activeFireFrame = 0;
