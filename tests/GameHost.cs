@@ -31,8 +31,8 @@ namespace ProjectEarth.Tests
 
         private static bool MouseReadsWhereItWarps()
         {
-            Microsoft.Xna.Framework.Input.Mouse.SetPosition(Game1.gameWidth / 2, Game1.gameHeight / 2);
-            return Microsoft.Xna.Framework.Input.Mouse.GetState().X == Game1.gameWidth / 2;
+            Mouse.SetPosition(Game1.gameWidth / 2, Game1.gameHeight / 2);
+            return Mouse.GetState().X == Game1.gameWidth / 2;
         }
 
         public static void Play(Action<TestGame> test)
@@ -49,7 +49,8 @@ namespace ProjectEarth.Tests
                     games.Add(game);
                     game.RunOneFrame();
                     // With no window manager the full screen window stays where SDL placed it, while
-                    // the game reads the mouse as if it were at 0, 0: put it there, as a desktop does.
+                    // the game reads the mouse as if it were at 0, 0 and draws 1280x720: make it so, as a
+                    // desktop does.
                     for (int i = 0; i < 100 && !MouseReadsWhereItWarps(); i++)
                     {
                         Process.Start("xdotool", $"search --pid {Environment.ProcessId} . windowmove %@ 0 0 windowsize %@ 1280 720").WaitForExit();
