@@ -686,6 +686,7 @@ namespace ProjectEarth
             Game1.survivalTimer = TimeSpan.FromMinutes(0);
             gameoverRect = new Rectangle(0, 0, 1280, 720);
             startBombRain = false;
+            bossbattle = false;
 
 
             levelTitleTime = TimeSpan.Zero;

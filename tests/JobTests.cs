@@ -254,7 +254,10 @@ namespace ProjectEarth.Tests
         {
             GameHost.Play(game =>
             {
+                Game1.survival = false;
                 game.NewGame();
+                Game1.levelPhase = 20;
+                game.Action.LevelManager();
                 game.Player.Score = 300;
                 game.Player.Power = 0;
                 game.Step();
@@ -263,10 +266,15 @@ namespace ProjectEarth.Tests
                 game.DrawFrame();
                 game.Press(Keys.Enter);
                 Assert.Same(game.Start, game.Active);
+                Game1.survival = true;
                 game.Press(Keys.Enter);
                 Assert.False(game.Action.GameOver);
                 Assert.Equal((99, 99, 0), (game.Player.Power, game.Player.Shields, game.Player.Score));
                 Assert.Equal((51, 0), (Game1.gameLevel, Game1.levelPhase));
+                // The boss fight ended with the game it was in: a collision costs 30, not all power.
+                game.Spawn(1, (int)game.Player.Position.X + 30, (int)game.Player.Position.Y + 50);
+                game.Step();
+                Assert.Equal(69, game.Player.Power);
             });
         }
 
