@@ -262,6 +262,8 @@ namespace ProjectEarth
                     if (vectorY2 == 1) position.Y += ySpeed;
                     else if (vectorY2 == -1) position.Y -= ySpeed;
                 }
+                else if (vectorX == 1) position.X += xSpeed;
+                else if (vectorX == -1) position.X -= xSpeed;
             }
             // This X step runs after the Y update in both modes, so in the long-track mode Y is
             // derived from the X value of the previous update.

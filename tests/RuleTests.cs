@@ -126,8 +126,9 @@ namespace ProjectEarth.Tests
                 }
                 // Far across: X steps by the speed and Y follows the line, one step behind.
                 Assert.Equal(new Vector2(140, 36), Fly(new Vector2(100, 0), new Vector2(400, 300), 10).Position);
-                // Along a row or a column: straight on.
+                // Along a row or a column, near or far: straight on.
                 Assert.Equal(new Vector2(60, 50), Fly(new Vector2(100, 50), new Vector2(-100, 50), 10).Position);
+                Assert.Equal(new Vector2(140, 50), Fly(new Vector2(100, 50), new Vector2(150, 50), 10).Position);
                 Assert.Equal(new Vector2(100, 90), Fly(new Vector2(100, 50), new Vector2(100, 720), 10).Position);
                 Assert.Equal(new Vector2(100, 10), Fly(new Vector2(100, 50), new Vector2(100, -100), 10).Position);
                 // A falling shot leaves the scene below the screen.
