@@ -120,8 +120,9 @@ namespace ProjectEarth
                 }
                 else
                 {
-                    // A removed bullet's successor moves into slot i and updates next frame.
+                    // Stepping i back updates the successor that moves into slot i this frame.
                     bullets.RemoveAt(i);
+                    i--;
                 }
             }
 

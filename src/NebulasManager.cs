@@ -69,8 +69,9 @@ namespace ProjectEarth
         else
         {
           // Every nebula that leaves is replaced at once, so the count stays as it was. After
-          // RemoveAt the next nebula shifts into slot i and is skipped until the next frame.
+          // RemoveAt the next nebula shifts into slot i, and stepping i back updates it too.
           nebulas.RemoveAt(i);
+          i--;
           AddNewNebula();
         }
       }

@@ -121,6 +121,7 @@ namespace ProjectEarth
                 if (!enemyBullets[i].OnScene())
                 {
                     enemyBullets.RemoveAt(i);
+                    i--;
                 }
             }
             base.Update(gameTime);
@@ -498,6 +499,7 @@ namespace ProjectEarth
                 if (!enemys[i].OnScene())
                 {
                     enemys.RemoveAt(i);
+                    i--;
                 }
 
             }

@@ -61,9 +61,10 @@ namespace ProjectEarth
 				planets[i].Update(gameTime);
 				if (planets[i].OnScene()){
 				} else{
-					// A planet that leaves is replaced at once, keeping the count fixed; the one
-					// shifted into slot i skips this frame.
+					// A planet that leaves is replaced at once, keeping the count fixed; stepping
+					// i back updates the one shifted into slot i this frame.
 					planets.RemoveAt(i);
+					i--;
 					AddNewPlanet();
 				}
 			}

@@ -57,8 +57,9 @@ namespace ProjectEarth
         }
         else
         {
-          // After removal the next power-up moves into slot i and waits a frame for its update.
+          // After removal the next power-up moves into slot i; stepping i back updates it now.
           powerUps.RemoveAt(i);
+          i--;
         }
       }
 
