@@ -149,7 +149,7 @@ namespace ProjectEarth.Core
                 Color fontColor;
                 if (i == SelectedIndex)
                 {
-                    sFont = regularFont;
+                    sFont = selectedFont;
                     fontColor = selectedColor;
                 }
                 else
