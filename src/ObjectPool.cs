@@ -341,7 +341,7 @@ namespace ProjectEarth
         {
             boundsPosition = new Vector2((int)position.X + 10, (int)position.Y);
             return new Rectangle((int)position.X + 10, (int)position.Y,
-                spriteRectangle.Height - 10, spriteRectangle.Width - 10);
+                spriteRectangle.Width - 10, spriteRectangle.Height - 10);
         }
 
         public void PutinDeathPosition()
