@@ -126,7 +126,7 @@ namespace ProjectEarth
 
         public bool OnScene() // Checks if bullet is on the visible game area
         {
-            if (position.Y < -100)
+            if (position.Y <= -100)
                 return false;
             return true;
         }
