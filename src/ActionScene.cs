@@ -331,6 +331,7 @@ namespace ProjectEarth
                         case 20:
                             enemyMustShow = false;
                             bombCreateDelay = 1500;
+                            bombMustCreateDelay = bombCreateDelay;
                             // This assumes backMusic was already started in Show. A null cue here
                             // would throw.
                             backMusic.Stop(AudioStopOptions.AsAuthored);
@@ -686,6 +687,8 @@ namespace ProjectEarth
             Game1.survivalTimer = TimeSpan.FromMinutes(0);
             gameoverRect = new Rectangle(0, 0, 1280, 720);
             startBombRain = false;
+            bombCreateDelay = 500;
+            bombMustCreateDelay = 1000;
             bossbattle = false;
 
 
@@ -1179,8 +1182,9 @@ namespace ProjectEarth
             {
                 bombCreateTime = TimeSpan.Zero;
                 // The same first-tick rule as enemy spawning. bombMustCreateDelay starts at 1000
-                // and switches to bombCreateDelay after the first bomb. It is never set back, so a
-                // later bomb rain keeps the delay it switched to.
+                // and switches to bombCreateDelay after the first bomb. The boss phase sets its own
+                // delay and LevelReset sets 1000 back; a later bomb rain in the same game keeps the
+                // delay it switched to.
                 if (bombMustCreateDelay == 1000) bombMustCreateDelay = bombCreateDelay;
                 // Bombs reuse enemy type 4 and spawn at a random x across 1024 px, just above the
                 // screen.
