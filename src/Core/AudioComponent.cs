@@ -77,5 +77,17 @@ namespace ProjectEarth.Core
       return soundBank.GetCue(cue);
     }
 
+    /// Releases the sound bank, wave bank and engine; they are null if Initialize failed
+    protected override void Dispose(bool disposing)
+    {
+      if (disposing)
+      {
+        soundBank?.Dispose();
+        waveBank?.Dispose();
+        audioEngine?.Dispose();
+      }
+      base.Dispose(disposing);
+    }
+
   }
 }
