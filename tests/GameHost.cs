@@ -145,10 +145,10 @@ namespace ProjectEarth.Tests
             Step();
         }
 
-        /// <summary>Drops a power-up of a type on the ship and runs the frame that picks it up.</summary>
+        /// <summary>Drops a power-up of a type into the ship's hit box (30 px below its top) and runs the frame that picks it up.</summary>
         public void PickUp(int type)
         {
-            Field<PowerUpsManager>(Action, "powerUps").AddNewPowerUp(Player.Position, type);
+            Field<PowerUpsManager>(Action, "powerUps").AddNewPowerUp(Player.Position + new Vector2(0, 20), type);
             Step();
         }
 
