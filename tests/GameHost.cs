@@ -145,7 +145,7 @@ namespace ProjectEarth.Tests
             Step();
         }
 
-        /// <summary>Drops a power-up of a type into the ship's hit box (30 px below its top) and runs the frame that picks it up.</summary>
+        /// <summary>Drops a power-up of a type 20 px below the ship's top, into its hit box, and runs the frame that picks it up.</summary>
         public void PickUp(int type)
         {
             Field<PowerUpsManager>(Action, "powerUps").AddNewPowerUp(Player.Position + new Vector2(0, 20), type);
