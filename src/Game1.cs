@@ -245,14 +245,14 @@ namespace ProjectEarth
                 HandleStartSceneInput();
             else if (activeScene == aboutScene)
             {
-                if (CheckEnterA()) ShowScene(startScene); // Если мы на экране информации, то enter или Start вернет нас обратно
+                if (CheckEnterStart()) ShowScene(startScene); // Если мы на экране информации, то enter или Start вернет нас обратно
             }
             else if (activeScene == actionScene)
                 HandleActionInput();
         }
 
         // Проверяем, нажат ли enter или Start
-        private bool CheckEnterA()
+        private bool CheckEnterStart()
         {
             GamePadState theGamePadState = GamePad.GetState(PlayerIndex.One);
             KeyboardState theKeyboardState = Keyboard.GetState();
@@ -272,7 +272,7 @@ namespace ProjectEarth
 
         private void HandleStartSceneInput()
         {
-            if (CheckEnterA())
+            if (CheckEnterStart())
             {
                 audioComponent.PlayCue("menu_select3");
 
@@ -297,7 +297,7 @@ namespace ProjectEarth
             GamePadState theGamePadState = GamePad.GetState(PlayerIndex.One);
             KeyboardState theKeyboardState = Keyboard.GetState();
 
-            // This method keeps the same previous states that CheckEnterA uses, so only one of
+            // This method keeps the same previous states that CheckEnterStart uses, so only one of
             // them may run per frame. Otherwise the second call would see no change and miss the
             // release.
             bool backPressed = oldKeyboardState.IsKeyDown(Keys.Escape) && theKeyboardState.IsKeyUp(Keys.Escape);

@@ -177,37 +177,37 @@ namespace ProjectEarth.Core
 
             // A move fires when the key is released, not when it is pressed: down in the old state
             // and up in the new one.
-            bool upPressed = (oldKeyboardState.IsKeyDown(Keys.Down) && newKeyboardState.IsKeyUp(Keys.Down));
-            bool downPressed = (oldKeyboardState.IsKeyDown(Keys.Up) && newKeyboardState.IsKeyUp(Keys.Up));
+            bool downPressed = (oldKeyboardState.IsKeyDown(Keys.Down) && newKeyboardState.IsKeyUp(Keys.Down));
+            bool upPressed = (oldKeyboardState.IsKeyDown(Keys.Up) && newKeyboardState.IsKeyUp(Keys.Up));
 
             // Holding the stick repeats the move about every 300 ms. The test reads the previous
             // frame's stick state, so a move comes one update late.
             if ((oldGamePadState.ThumbSticks.Left.Y > 0 & menuSelectTime > TimeSpan.FromMilliseconds(300)))
             {
                 menuSelectTime = TimeSpan.Zero;  //restart timer
-                downPressed = true;
+                upPressed = true;
             }
 
             if ((oldGamePadState.ThumbSticks.Left.Y < 0) & (menuSelectTime > TimeSpan.FromMilliseconds(300)))
             {
                 menuSelectTime = TimeSpan.Zero;  //restart timer
-                upPressed = true;
+                downPressed = true;
             }
 
-            if (upPressed || downPressed)
+            if (downPressed || upPressed)
             {
                 audioComponent.PlayCue("menu_scroll");
             }
 
-            if (upPressed)
+            if (downPressed)
             {
                 selectedIndex++;
-                // Selection wraps around at both ends. With an empty list, the down step sets the
-                // index to -1, and after that the up step lands on 0.
+                // Selection wraps around at both ends. With an empty list, the up step sets the
+                // index to -1, and after that the down step lands on 0.
                 if (selectedIndex == menuItems.Count) selectedIndex = 0;
             }
 
-            if (downPressed)
+            if (upPressed)
             {
                 selectedIndex--;
                 if (selectedIndex == -1) selectedIndex = menuItems.Count - 1;
