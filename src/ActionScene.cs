@@ -729,22 +729,22 @@ namespace ProjectEarth
 
         public void EnemyShow()
         {
-            int num = 0;
+            int newEnemyType = 0;
             if (Game1.survival)
             {
-                // In survival nothing spawns while 8 or more enemies are alive. num stays 0, which
-                // matches no case, so the tick is skipped. GetRandomInt(enemyType)+1 picks any
-                // type from 1 to the current enemyType, assuming the helper returns a value from 0
-                // to max-1.
+                // In survival nothing spawns while 8 or more enemies are alive. newEnemyType stays
+                // 0, which matches no case, so the tick is skipped. GetRandomInt(enemyType)+1 picks
+                // any type from 1 to the current enemyType, assuming the helper returns a value
+                // from 0 to max-1.
                 if (enemys.AllEnemys.Count<8)
-                    num = RandomHelper.GetRandomInt(enemyType) + 1;
+                    newEnemyType = RandomHelper.GetRandomInt(enemyType) + 1;
             }
             else
             {
-                num = enemyType;
+                newEnemyType = enemyType;
             }
 
-            switch (num)
+            switch (newEnemyType)
             {
                 case 1:
                     enemys.AddNewEnemy(RandomHelper.GetRandomInt(1024), -80, 1);
