@@ -193,11 +193,11 @@ namespace ProjectEarth
 
                       firePosition.X = position.X - 11;
                     firePosition.Y = position.Y + 26;
-                    if (elapsedFrameTime > TimeSpan.FromMilliseconds((double)frameDelay))
+                    if (elapsedFrameTime > TimeSpan.FromMilliseconds(frameDelay))
                     {
                         // Subtracting rather than resetting carries leftover time over, so the
                         // animation keeps its 100 ms pace at uneven frame rates.
-                        elapsedFrameTime -= TimeSpan.FromMilliseconds((double)frameDelay);
+                        elapsedFrameTime -= TimeSpan.FromMilliseconds(frameDelay);
                         ++activeFrame;
                         // Wraps back to frame 0 after frame 31.
                         if (activeFrame == frames.Count)

@@ -904,53 +904,53 @@ namespace ProjectEarth
                     return new Rectangle(
                     (int)position.X - (currentFrame.Width / 2) + 15,
                     (int)position.Y - (currentFrame.Height / 2) + 15,
-                    (int)currentFrame.Width - 30,
-                    (int)currentFrame.Height - 30);
+                    currentFrame.Width - 30,
+                    currentFrame.Height - 30);
                     // flying saucer
                 case 2:
                     return new Rectangle(
                     (int)position.X - (currentFrame.Width / 2) + 15,
                     (int)position.Y - (currentFrame.Height / 2) + 15,
-                    (int)currentFrame.Width - 30,
-                    (int)currentFrame.Height - 40);
+                    currentFrame.Width - 30,
+                    currentFrame.Height - 40);
 
                     // burning enemy
                 case 3:
                     return new Rectangle(
                     (int)position.X - (currentFrame.Width / 2) + 15,
                     (int)position.Y - (currentFrame.Height / 2) + 15,
-                    (int)currentFrame.Width - 30,
-                    (int)currentFrame.Height - 20);
+                    currentFrame.Width - 30,
+                    currentFrame.Height - 20);
 
                     // mine
                 case 4:
                     return new Rectangle(
                     (int)position.X - (currentFrame.Width / 2) + 5,
                     (int)position.Y - (currentFrame.Height / 2) + 5,
-                    (int)currentFrame.Width - 10,
-                    (int)currentFrame.Height - 10);
+                    currentFrame.Width - 10,
+                    currentFrame.Height - 10);
 
                     // bomb
                 case 5:
                     return new Rectangle(
                     (int)position.X - (currentFrame.Width / 2) + 20,
                     (int)position.Y - (currentFrame.Height / 2) + 5,
-                    (int)currentFrame.Width - 35,
-                    (int)currentFrame.Height - 20);
+                    currentFrame.Width - 35,
+                    currentFrame.Height - 20);
                     // nuclear mean
                 case 6:
                     return new Rectangle(
                     (int)position.X - (currentFrame.Width / 2) + 10,
                     (int)position.Y - (currentFrame.Height / 2) + 5,
-                    (int)currentFrame.Width - 25,
-                    (int)currentFrame.Height - 10);
+                    currentFrame.Width - 25,
+                    currentFrame.Height - 10);
                     // boss class
                 case 50:
                     return new Rectangle(
                     (int)position.X - (currentFrame.Width / 2) + 40,
                     (int)position.Y - (currentFrame.Height / 2) + 5,
-                    (int)currentFrame.Width - 85,
-                    (int)currentFrame.Height - 25);
+                    currentFrame.Width - 85,
+                    currentFrame.Height - 25);
             }
             // Unknown kinds get an empty rectangle at the origin, which Intersects never reports
             // as hit.
