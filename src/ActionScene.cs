@@ -747,19 +747,19 @@ namespace ProjectEarth
             switch (newEnemyType)
             {
                 case 1:
-                    enemys.AddNewEnemy(RandomHelper.GetRandomInt(1024), -80, 1);
+                    enemys.AddNewEnemy(RandomHelper.GetRandomInt(Game1.SCREEN_WIDTH), -80, 1);
                     enemyShowDelay = 500;
                     break;
                 case 2:
-                    enemys.AddNewEnemy(RandomHelper.GetRandomInt(1024), -99, 2);
+                    enemys.AddNewEnemy(RandomHelper.GetRandomInt(Game1.SCREEN_WIDTH), -99, 2);
                     enemyShowDelay = 500;
                     break;
                 case 3:
-                    enemys.AddNewEnemy(RandomHelper.GetRandomInt(1024), -69, 3);
+                    enemys.AddNewEnemy(RandomHelper.GetRandomInt(Game1.SCREEN_WIDTH), -69, 3);
                     enemyShowDelay = 2000;
                     break;
                 case 4:
-                    enemys.AddNewEnemy(RandomHelper.GetRandomInt(1024), -40, 4);
+                    enemys.AddNewEnemy(RandomHelper.GetRandomInt(Game1.SCREEN_WIDTH), -40, 4);
                     enemyShowDelay = 500;
                     break;
                 case 5:
@@ -1188,7 +1188,7 @@ namespace ProjectEarth
                 if (bombMustCreateDelay == 1000) bombMustCreateDelay = bombCreateDelay;
                 // Bombs reuse enemy type 4 and spawn at a random x across 1024 px, just above the
                 // screen.
-                enemys.AddNewEnemy(RandomHelper.GetRandomInt(1024), -40, 4);
+                enemys.AddNewEnemy(RandomHelper.GetRandomInt(Game1.SCREEN_WIDTH), -40, 4);
             }
         }
 

@@ -220,7 +220,7 @@ namespace ProjectEarth
                     freeMove = false;
                     // First waypoint for the roaming movement in Update. Later waypoints use
                     // 0..1024 on X without the -128 shift.
-                    endX = RandomHelper.GetRandomInt(1024) - 128;
+                    endX = RandomHelper.GetRandomInt(Game1.SCREEN_WIDTH) - 128;
                     endY = RandomHelper.GetRandomInt(500);
                     rotationOrigin.X = (Frames[activeFrame].Width) / 2;
                     rotationOrigin.Y = (Frames[activeFrame].Height) / 2;
@@ -335,7 +335,7 @@ namespace ProjectEarth
                     ySpeedInc = 1;
                     xSpeedInc = 5;
                     freeMove = false; // enemy movement
-                    endX = RandomHelper.GetRandomInt(1024) - 128;
+                    endX = RandomHelper.GetRandomInt(Game1.SCREEN_WIDTH) - 128;
                     endY = RandomHelper.GetRandomInt(500);
                     rotationOrigin.X = (Frames[activeFrame].Width) / 2;
                     rotationOrigin.Y = (Frames[activeFrame].Height) / 2;
@@ -555,7 +555,7 @@ namespace ProjectEarth
                         }
                         else
                         {
-                            endX = RandomHelper.GetRandomInt(1024);
+                            endX = RandomHelper.GetRandomInt(Game1.SCREEN_WIDTH);
                         }
                     }
                     else
@@ -567,7 +567,7 @@ namespace ProjectEarth
                         }
                         else
                         {
-                            endX = RandomHelper.GetRandomInt(1024);
+                            endX = RandomHelper.GetRandomInt(Game1.SCREEN_WIDTH);
 
                         }
                     }
@@ -796,7 +796,7 @@ namespace ProjectEarth
                         }
                         else
                         {
-                            endX = RandomHelper.GetRandomInt(1024);
+                            endX = RandomHelper.GetRandomInt(Game1.SCREEN_WIDTH);
                         }
                     }
                     else
@@ -808,7 +808,7 @@ namespace ProjectEarth
                         }
                         else
                         {
-                            endX = RandomHelper.GetRandomInt(1024);
+                            endX = RandomHelper.GetRandomInt(Game1.SCREEN_WIDTH);
 
                         }
                     }

@@ -207,7 +207,7 @@ namespace ProjectEarth
             // allowance at the top keeps a bullet that starts just above the screen from counting
             // as gone.
             if ((position.Y > 721)       //Check bottom of screen
-                | (position.X > 1024)   //Check right side of screen
+                | (position.X > Game1.SCREEN_WIDTH)   //Check right side of screen
                 | (position.X < 0)        //Check left side of screen
                 | (position.Y < -20))      //Check top of screen
                 return false;       //Sprite is offscreen

@@ -39,7 +39,7 @@ namespace ProjectEarth
       pWidth = 512;
       pHeight = 512;
       // X ranges from -156 to 867, so a nebula may sit half off either side.
-      position.X = RandomHelper.GetRandomInt(1024) - pWidth / 2 + 100;
+      position.X = RandomHelper.GetRandomInt(Game1.SCREEN_WIDTH) - pWidth / 2 + 100;
       position.Y = (-1 * pHeight) - 400 - RandomHelper.GetRandomInt(500);
       // Rotation and scaling pivot on the cell centre, so position marks the nebula's centre, not
       // its corner.

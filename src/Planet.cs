@@ -53,7 +53,7 @@ namespace ProjectEarth
     {
       // Once the top edge passes 720 the planet counts as gone; at 1 pixel per update that is at
       // most 1675 updates after creation.
-      if (position.Y > 720)
+      if (position.Y > Game1.SCREEN_HEIGHT)
         return false;
       else
         return true;
