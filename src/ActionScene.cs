@@ -80,7 +80,7 @@ namespace ProjectEarth
             //Hintergrundsterne
             stars = new Stars(game, ref starsTexture, 0, 0);
             this.Components.Add(stars);
-            // The second star layer starts one screen height (768) above the first.
+            // The second star layer starts one star image height (768) above the first.
             stars = new Stars(game, ref starsTexture, 0, -768);
             this.Components.Add(stars);
 
@@ -965,9 +965,9 @@ namespace ProjectEarth
         }
         private void HandleBulletDamages()
         {
-            // This iterates the static EnemyBulletsManager.enemyBullets list, not the instance
-            // list cleared in LevelReset. The same applies to the player bullet and enemy loops
-            // below.
+            // This iterates the static EnemyBulletsManager.enemyBullets list, the same list that
+            // LevelReset clears through AllEnemyBullets. The same applies to the player bullet and
+            // enemy loops below.
             foreach (EnemyBullet enemyBullet in EnemyBulletsManager.enemyBullets)
             {
                 if (enemyBullet.CheckCollision(player1.GetBounds()))

@@ -43,7 +43,7 @@ namespace ProjectEarth
 
       s2 = new string[3] { "New game", "About", "Quit" };
 
-      //Text menu will configure our own scene, I choose font and position res_baseon screen.
+      //Text menu will configure our own scene, I choose font and position based on screen.
       menu = new TextMenuComponent(game, smallFont, largeFont);
       if (Game1.russian)
         menu.SetMenuItems(s1);
